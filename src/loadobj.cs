@@ -157,8 +157,7 @@ public class loadobj : MonoBehaviour
 
         for (int i = 0; i < objs.Length; i++)
         {
-            // Progress is 0.1 per object. With six objs the bar ends at 0.6, not 1.
-            pp.value = (0.1f * (i + 1));
+            pp.value = (i + 1f) / objs.Length;
             // The flag is raised before the last object is instantiated, in the same frame, so
             // Update sees both together.
             if (i >= objs.Length - 1)
