@@ -252,7 +252,7 @@ namespace UnityEngine
         {
             List<BoxCollider> boxes = objects.Where(o => o.inScene && o.activeInHierarchy)
                 .SelectMany(o => o.GetComponents<BoxCollider>()).Where(c => c.enabled).ToList();
-            var bounds = boxes.Select(b => b.Bounds()).ToArray();
+            var bounds = boxes.Select(b => b.bounds).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -261,8 +261,7 @@ namespace UnityEngine
                     int la = a.gameObject.layer, lb = b.gameObject.layer;
                     if (!a.isTrigger && !b.isTrigger || Physics.ignored.Contains((Math.Min(la, lb), Math.Max(la, lb))))
                         continue;
-                    var (amin, amax) = bounds[i];
-                    var (bmin, bmax) = bounds[j];
+                    Vector3 amin = bounds[i].min, amax = bounds[i].max, bmin = bounds[j].min, bmax = bounds[j].max;
                     if (amin.x < bmax.x && amax.x > bmin.x && amin.y < bmax.y && amax.y > bmin.y && amin.z < bmax.z && amax.z > bmin.z)
                         now.Add((a, b));
                 }

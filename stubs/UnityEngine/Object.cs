@@ -32,6 +32,10 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Engine.Copy(original, position, rotation);
 
+        /// <summary>The components of that type on active objects in the scene.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
+
         /// <summary>Destroys the object at the end of this frame, or after t seconds of game time.</summary>
         public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
     }

@@ -141,14 +141,22 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
 
-        internal (Vector3 min, Vector3 max) Bounds()
+        public Bounds bounds
         {
-            Vector3 s = transform.lossyScale;
-            Vector3 c = transform.position + Vector3.Scale(s, center);
-            Vector3 half = Vector3.Scale(s, size) * 0.5f;
-            half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
-            return (c - half, c + half);
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                Vector3 c = transform.position + Vector3.Scale(s, center);
+                Vector3 half = Vector3.Scale(s, size) * 0.5f;
+                half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
+                return new Bounds { min = c - half, max = c + half };
+            }
         }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 min, max;
     }
 
     public class AudioClip : Object
