@@ -47,7 +47,7 @@ public static class Scenes
     /// <summary>A tappable button: a sprite, a UIButton and a box, each button in a place of its own.</summary>
     static UIButton Button(string name, Component parent, EventDelegate.Callback onClick)
     {
-        UIButton button = Add<UIButton>(name, parent, 120 * buttons++);
+        UIButton button = Add<UIButton>(name, parent, 0, 60 * buttons++);
         button.gameObject.AddComponent<UISprite>().spriteName = "btn_" + name;
         button.gameObject.AddComponent<BoxCollider>().size = new Vector3(100, 40, 1);
         if (onClick != null) EventDelegate.Add(button.onClick, onClick);
@@ -80,6 +80,7 @@ public static class Scenes
 
     public static void Garage()
     {
+        buttons = 0;
         Make("informationsave").AddComponent<informationsave>();
         Transform ui = Make("UI Root", null, 0, 10000).transform;
         ui.gameObject.AddComponent<screen>();
