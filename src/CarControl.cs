@@ -70,7 +70,6 @@ public class CarControl : MonoBehaviour
         }
         if (!informationsave.MyinformationSave.isGameStart) return;
 
-        CameraFollow();
         if (Isbuylife)
         {
             Revive();
@@ -254,8 +253,10 @@ public class CarControl : MonoBehaviour
         SendMessage("CarFlash", true);
     }
 
-    void CameraFollow()
+    //相机跟随
+    void LateUpdate()
     {
+        if (loadobj.myloadobj.selectCar != transform || !informationsave.MyinformationSave.isGameStart) return;
         Vector3 offset = informationsave.MyinformationSave.isSwitchCamera ? new Vector3(0, 12, -20) : new Vector3(0, 3, -8);
         loadobj.myloadobj._maincamera.position = transform.position + offset;
     }

@@ -58,7 +58,7 @@ public class RunTests : Play
         int first = Traffic.Length;
         GameObject marker = GameObject.FindGameObjectWithTag("leftArea");
         DriveTo(420);
-        Assert.Null(GameObject.FindGameObjectWithTag("leftArea") == marker ? marker : null);
+        Assert.True(marker == null);
         Assert.True(Traffic.Length > first);
         Assert.Contains(Traffic, ai => ai.transform.position.z > 650);
         Assert.True(GameObject.FindGameObjectWithTag("rightArea").transform.position.z > 700);
