@@ -20,6 +20,7 @@ public static class Game
             else if (args[i] == "--save") save = args[i + 1];
         }
         Start(save, url);
+        Show(Console.Out);
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
             Do(line, Console.Out);

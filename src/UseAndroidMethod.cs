@@ -36,6 +36,12 @@ public class UseAndroidMethod
     }
     public static void Rate()
     {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject jo = (AndroidJavaObject)cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            jo.Call("Rate");
+        }
     }
     public static string Getversion()
     {

@@ -129,6 +129,6 @@ public class GarageTests : Play
         CarPanel();
         foreach (string button in new[] { "Rate", "MoreApps", "FreeAd", "AppList" }) Click(button);
         string said = console.ToString();
-        foreach (string call in new[] { "ShowAppList()", "NineAD()", "NineList()" }) Assert.Contains(call, said);
+        foreach (string call in new[] { "Rate()", "ShowAppList()", "NineAD()", "NineList()" }) Assert.Contains(call, said);
     }
 }
