@@ -1,10 +1,8 @@
 // Plain stand-in for the Unity engine's Object, Component, Behaviour, MonoBehaviour and GameObject:
 // names, components, copies, destruction and messages, as the game's scripts use them. Not the engine.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
