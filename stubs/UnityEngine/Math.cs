@@ -23,7 +23,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -89,7 +88,6 @@ namespace UnityEngine
         internal static System.Random source = new System.Random();
         /// <summary>An int from min up to max, max left out.</summary>
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
-        public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
     }
 }
 
