@@ -4,7 +4,6 @@ using Xunit;
 
 public class GarageTests : Play
 {
-    static string Text(string label) => Widget<UILabel>(label).text;
     static bool Shown(string name) => Named(name) != null;
 
     [Fact]

@@ -56,6 +56,7 @@ public abstract class Play : IDisposable
     protected static CarControl Car => Garage.cars[Garage.carindex].GetComponent<CarControl>();
     protected static GameObject Named(string name) => GameObject.Find(name);
     protected static T Widget<T>(string name) where T : Component => Named(name).GetComponent<T>();
+    protected static string Text(string label) => Widget<UILabel>(label).text;
     protected static AudioSource[] Sounds => Named("SoundControl(Clone)").GetComponents<AudioSource>();
     protected static GameObject[] Traffic => GameObject.FindGameObjectsWithTag("AI");
 

@@ -4,7 +4,6 @@ using Xunit;
 
 public class RunTests : Play
 {
-    static string Text(string label) => Widget<UILabel>(label).text;
 
     [Fact]
     public void PlayPlacesTheCarHidesTheOthersAndSpawnsTrafficOnBothSides()
