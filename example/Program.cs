@@ -7,7 +7,8 @@ using UnityEngine;
 /// Does the engine's part: registers the game's scenes, loads the first one and runs frames from a
 /// player's input, one command a line:
 ///   frames N | touch 1 | touch 0 | tilt X | key Escape | click NAME | show
-/// Settings: --version-url URL (where the newest version's text is), --save FILE (the save file).
+/// Settings: --version-url URL (where the newest version's text is), --save FILE (the save file),
+/// --screen WxH (the screen's size in pixels, 1080x1920 if not given).
 /// </summary>
 public static class Game
 {
@@ -18,6 +19,12 @@ public static class Game
         {
             if (args[i] == "--version-url") url = args[i + 1];
             else if (args[i] == "--save") save = args[i + 1];
+            else if (args[i] == "--screen")
+            {
+                string[] size = args[i + 1].Split('x');
+                Screen.width = int.Parse(size[0]);
+                Screen.height = int.Parse(size[1]);
+            }
         }
         Start(save, url);
         Show(Console.Out);
@@ -69,10 +76,14 @@ public static class Game
         }
     }
 
-    /// <summary>A tap at the button's place: the topmost active button with an enabled box there gets it.</summary>
+    /// <summary>
+    /// A tap at the button's place: the topmost button there with an enabled box gets it. Only buttons on
+    /// panels that show (alpha above 0) take taps.
+    /// </summary>
     static void Click(string name, TextWriter output)
     {
-        UIButton[] buttons = UnityEngine.Object.FindObjectsOfType<UIButton>();
+        UIButton[] buttons = UnityEngine.Object.FindObjectsOfType<UIPanel>().Where(p => p.alpha > 0)
+            .SelectMany(p => p.GetComponentsInChildren<UIButton>()).ToArray();
         UIButton named = buttons.FirstOrDefault(b => b.name == name);
         if (named == null)
         {
@@ -87,13 +98,21 @@ public static class Game
         hit?.SendMessage("OnClick");
     }
 
-    /// <summary>Prints the screen: active panels and their widgets, the driven car and the traffic ahead.</summary>
+    /// <summary>
+    /// Prints the screen: the view, the road sections, the sounds playing, active panels and their widgets,
+    /// the driven car with its body and effects, and the traffic ahead.
+    /// </summary>
     static void Show(TextWriter output)
     {
         output.WriteLine($"frame {Engine.frameCount} scene {Engine.scene} timeScale {Time.timeScale}");
+        if (loadobj.myloadobj != null)
+            output.WriteLine("view " + (informationsave.MyinformationSave.isGameStart ? loadobj.myloadobj._maincamera : loadobj.myloadobj.transform).position);
+        if (roadcreate.myroadcreate != null && roadcreate.myroadcreate.roadArrvy[0] != null)
+            output.WriteLine($"road sections at z {roadcreate.myroadcreate.roadArrvy[0].position.z} and {roadcreate.myroadcreate.roadArrvy[1].position.z}");
+        output.WriteLine("sounds: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name)));
         foreach (UIPanel panel in UnityEngine.Object.FindObjectsOfType<UIPanel>())
         {
-            output.WriteLine($"panel {panel.name} alpha {panel.alpha:F2}");
+            output.WriteLine($"panel {panel.name} alpha {panel.alpha:F2} scale {panel.transform.localScale.x:F2}");
             foreach (Transform t in panel.GetComponentsInChildren<Transform>().Skip(1))
             {
                 if (t.GetComponent<UIButton>() != null) output.WriteLine($"  button {t.name}");
@@ -105,7 +124,10 @@ public static class Game
         }
         Transform car = loadobj.myloadobj != null ? loadobj.myloadobj.selectCar : null;
         if (car == null) return;
-        output.WriteLine($"car {car.name} at {car.position}");
+        CarControl control = car.GetComponent<CarControl>();
+        output.WriteLine($"car {car.name} at {car.position} body {(control._Carbody.gameObject.activeSelf ? "shown" : "hidden")}"
+            + (control._effect_n2o.activeSelf ? " N2O" : "")
+            + (control._effect_speedline.activeSelf ? $" speedline offset {control._effect_speedline.GetComponent<Renderer>().material.mainTextureOffset.x:F2}" : ""));
         foreach (GameObject ai in GameObject.FindGameObjectsWithTag("AI").Where(a => a.transform.position.z > car.position.z)
                      .OrderBy(a => a.transform.position.z).Take(10))
             output.WriteLine($"  ahead {ai.name} at {ai.transform.position}");
