@@ -132,12 +132,12 @@ public class UImanger : MonoBehaviour
         _time = Mathf.Clamp(_time, 0, 4);
         if (ispeed)
         {
-            _time += Time.fixedDeltaTime;
+            _time += Time.deltaTime;
             pointer.GetComponent<UITweener>().Play(true);
         }
         else
         {
-            _time -= Time.fixedDeltaTime;
+            _time -= Time.deltaTime;
             pointer.GetComponent<UITweener>().Play(false);
         }
         leftvalue_tex[0].fillAmount = Mathf.Lerp(0, 1, _time);

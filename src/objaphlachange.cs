@@ -19,7 +19,7 @@ public class objaphlachange : MonoBehaviour {
 		if (_isflash && gameObject.activeSelf && gameObject.GetComponent<CarControl>().Mylife != 0 && informationsave.MyinformationSave.isGameStart)
 		{
             // Layer collision between 8 and 9 is a global physics setting, so it stays ignored
-            // until the flash finishes.
+            // until the flash finishes or is cut short.
             Physics.IgnoreLayerCollision(8, 9, true);
             alltime += Time.deltaTime;
 			//闪烁效果时间累加
@@ -51,6 +51,7 @@ public class objaphlachange : MonoBehaviour {
 		}
 		else
 		{
+			Physics.IgnoreLayerCollision(8, 9, false);
 			_isflash = false;
 			alltime = 0;
 			time = 0;

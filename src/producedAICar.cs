@@ -167,8 +167,8 @@ public class producedAICar : MonoBehaviour {
         if (isNewleftCar)
         {
 
-            // The four cases differ only in which left grid they read, and in the special-roll
-            // rule of case 0. A change made to one case has to be copied to the others.
+            // The four cases differ only in which left grid they read. A change made to one case
+            // has to be copied to the others.
             switch (newArea)
             {
                 case 0:
@@ -190,25 +190,20 @@ public class producedAICar : MonoBehaviour {
                                 {
                                     // Range(0, 100) gives 0 to 99.
                                     int Probability = Random.Range(0, 100);
-                                    // This case compares against _Probability rather than the
-                                    // literal 1. With num 1, _Probability is 1, so car 7 is
-                                    // forced. With any other odd or even num, _Probability is 100
-                                    // and Probability <= 100 always holds, so car 7 is still
-                                    // forced.
-                                    if(_specialCount == _Probability)
+                                    if(_specialCount == 1)
                                     {
                                         newCar = 7;
                                     }
                                     else if(_specialCount % 2 == 1)
                                     {
-                                        if(Probability <= _Probability)
+                                        if(Probability <= 49)
                                         {
                                             newCar = 7;
                                         }
                                     }
                                     else if(_specialCount % 2 == 0)
                                     {
-                                        if(Probability <= _Probability)
+                                        if(Probability <= 74)
                                         {
                                             newCar = 7;
                                         }
@@ -305,7 +300,7 @@ public class producedAICar : MonoBehaviour {
                                 if (isSpecial)
                                 {
                                     int Probability = Random.Range(0, 100);
-                                    // In cases 1 to 3 and on the right side, num 1 forces car 7.
+                                    // As in every layout, num 1 forces car 7.
                                     if (_specialCount == 1)
                                     {
                                         newCar = 7;
@@ -937,8 +932,8 @@ public class producedAICar : MonoBehaviour {
         maxCarCount = 8;
         isSpecial = true;
         _specialCount = num;
-        // num 1 keeps _Probability at 1. Any other value sets it to 100, which the left layout 0
-        // check treats as always spawning car 7.
+        // num 1 keeps _Probability at 1. Any other value sets it to 100. newCars does not read it:
+        // its special roll uses its own 50% and 75% chances.
         if (num == 1)
         {
             _Probability = 1;

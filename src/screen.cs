@@ -38,10 +38,10 @@ public class screen : MonoBehaviour
 		
 
 				if (runOnlyOnce == false) {
-						for (int i = 0; i < loadobj.myloadobj.PanelArr.Length - 1; i++) {
+						for (int i = 0; i < loadobj.myloadobj.PanelArr.Length; i++) {
 								loadobj.myloadobj.PanelArr [i].gameObject.transform.localScale = new Vector3 (transform.localScale.x * asyscale, transform.localScale.y, 1);
-								// Set only inside the loop, so with fewer than two panels this
-								// runs again every frame.
+								// Set only inside the loop, so with no panels this runs again
+								// every frame.
 								runOnlyOnce = true;
 						}
 				}

@@ -174,4 +174,27 @@ public class FlowTests : Play
         while (special.transform.position.z - Car.transform.position.z > 20 && !Car.Isdead) Frames(1);
         Assert.True((special.transform.position.x - start) * (Car.transform.position.x - start) > 0);
     }
+
+    [Fact]
+    public void ALaterBoostsSpecialRollInEveryLeftLayoutIsAChance()
+    {
+        CarPanel();
+        Run();
+        producedAICar traffic = producedAICar.getInstance();
+        var seen = Traffic.ToList();
+        var nearest = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 200; i++)
+        {
+            traffic.startSpecialTime(2);
+            traffic.isNewleftCar = true;
+            traffic.newCars();
+            GameObject[] left = Traffic.Except(seen).ToArray();
+            seen.AddRange(left);
+            // Left layout 0 is the only one of three cars, all in the inner lanes.
+            if (left.Length == 3 && left.All(ai => ai.transform.position.x > -3.1f))
+                nearest.Add(left.OrderBy(ai => ai.transform.position.z).First().name);
+        }
+        Assert.Contains("AICar7(Clone)", nearest);
+        Assert.Contains(nearest, name => name != "AICar7(Clone)");
+    }
 }

@@ -114,10 +114,11 @@ public class RunTests : Play
         CarPanel();
         Run();
         producedAICar.getInstance().destroyAll();
-        Do("touch 1", "frames 215");
-        Assert.Equal(1, Widget<UISprite>("RevLeft3").fillAmount);
+        Do("touch 1", "frames 230");
+        Assert.Equal(1, Widget<UISprite>("RevLeft2").fillAmount);
         Assert.Equal(1, Car._speedup_times);
-        Do("frames 30");
+        Do("frames 15");
+        Assert.Equal(1, Widget<UISprite>("RevLeft3").fillAmount);
         Assert.Equal(1.5f, Car._speedup_times);
         Assert.True(Car._effect_n2o.activeSelf && Car._effect_speedline.activeSelf);
         Assert.True(producedAICar.getInstance().isSpecial);
@@ -162,6 +163,27 @@ public class RunTests : Play
         Do("frames 60");
         Assert.Equal(1, Car.Mylife);
         Assert.False(Car.Isdead);
+    }
+
+    [Fact]
+    public void AFlashCutShortByTheEndOfTheRunLeavesTheNextRunOpenToHits()
+    {
+        CarPanel();
+        Click("Gold");
+        Click("BuyLife");
+        Run();
+        Do("frames 3450");
+        PlaceTraffic(0, 20);
+        Do("frames 60");
+        Assert.Equal(1, Car.Mylife);
+        Do("frames 250");
+        Assert.True(Car.Isdead);
+        Click("Home");
+        Frames(2);
+        Run();
+        PlaceTraffic(0, 20);
+        Do("frames 120");
+        Assert.True(Car.Isdead);
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public class StartTests : Play
         Start();
         Frames(2);
         float expected = (800f / 480f) / (1920f / 1080f);
-        for (int i = 0; i < 5; i++) Assert.Equal(expected, Garage.PanelArr[i].transform.localScale.x, 4);
+        for (int i = 0; i < Garage.PanelArr.Length; i++) Assert.Equal(expected, Garage.PanelArr[i].transform.localScale.x, 4);
     }
 
     [Theory]
