@@ -14,15 +14,15 @@ public class Splash : MonoBehaviour {
     IEnumerator Show()
     {
         yield return 10;
-        bool isis = true;
+        bool fadingIn = true;
         float The_Alpha = 0;
-        while (isis)
+        while (fadingIn)
         {
-            float unTime = 00;
-            while(unTime < 0.1f)
+            float waited = 0;
+            while(waited < 0.1f)
             {
                 yield return 0;
-                unTime += Time.deltaTime;
+                waited += Time.deltaTime;
             }
             
 
@@ -31,21 +31,21 @@ public class Splash : MonoBehaviour {
             splash.color = new Color(1, 1, 1, The_Alpha);
             if (The_Alpha > 1)
             {
-                isis = false;
+                fadingIn = false;
             }
         }
         
         
         yield return new WaitForSeconds(0.5f);
-        bool isis_two = true;
+        bool fadingOut = true;
         float The_Alpha_two = 1f;
-        while (isis_two)
+        while (fadingOut)
         {
-            float unTime_two = 00;
-            while (unTime_two < 0.1f)
+            float waited_two = 0;
+            while (waited_two < 0.1f)
             {
                 yield return 0;
-                unTime_two += Time.deltaTime;
+                waited_two += Time.deltaTime;
             }
             
 
@@ -54,7 +54,7 @@ public class Splash : MonoBehaviour {
             splash.color = new Color(1, 1, 1, The_Alpha_two);
             if (The_Alpha_two < 0)
             {
-                isis_two = false;
+                fadingOut = false;
             }
         }
         yield return new WaitForSeconds(0.25f);

@@ -13,7 +13,7 @@ public class UImanger : MonoBehaviour
     public UILabel _dangerousCarjudgegold;
     public TweenPosition _overtipsUI;
     private Transform target;
-    private CarControl CCL;
+    private CarControl carControl;
 
     public UISprite[] leftvalue_tex;
     public UISprite[] rightvalue_tex;
@@ -67,19 +67,19 @@ public class UImanger : MonoBehaviour
             if (target == false)
             {
                 target = loadobj.myloadobj.selectCar;
-                CCL = target.GetComponent<CarControl>();
+                carControl = target.GetComponent<CarControl>();
 
             }
 
             else
             {
-                _Master_oilbox.value = CCL.masteroilvalueFORUI;
-                _auxiliary_oilbox.value = CCL.auxiliaryoilvalueFORUI;
-                _distanceShow.text = CCL.runedDisntance.ToString("f0");
-                _temporaryscore.text = "+ " + CCL.temporaryscoreforUI.ToString("F0");
-                _score.text = CCL.runscore.ToString("f0");
-                SpeedValue.text = CCL.UI_speed.ToString("f0");
-                _gametime.text = CCL.calculateTime();
+                _Master_oilbox.value = carControl.masteroilvalueFORUI;
+                _auxiliary_oilbox.value = carControl.auxiliaryoilvalueFORUI;
+                _distanceShow.text = carControl.runedDisntance.ToString("f0");
+                _temporaryscore.text = "+ " + carControl.temporaryscoreforUI.ToString("F0");
+                _score.text = carControl.runscore.ToString("f0");
+                SpeedValue.text = carControl.UI_speed.ToString("f0");
+                _gametime.text = carControl.calculateTime();
                 if (Input.touchCount > 0)
                 {
                     ispeed = true;
@@ -92,7 +92,7 @@ public class UImanger : MonoBehaviour
 
                 UI_Machineprogress();
                 BackWardtipsUI();
-                lifeUIshow(CCL.Mylife);
+                lifeUIshow(carControl.Mylife);
                 RedtipsShow();
                 SpeedUpUIshow();
                 EffectOil();
@@ -101,7 +101,7 @@ public class UImanger : MonoBehaviour
 
             }
         }
-        if (!informationsave.MyinformationSave.isGameStart || CCL.Isbuylife)
+        if (!informationsave.MyinformationSave.isGameStart || carControl.Isbuylife)
         {
             target = null;
             _overtipsUI.ResetToBeginning();
@@ -155,7 +155,7 @@ public class UImanger : MonoBehaviour
     /// </summary>
     void BackWardtipsUI()
     {
-        if (CCL.isbackward)
+        if (carControl.isbackward)
         {
             _backwardtips.GetComponent<UIPlayTween>().Play(true);
         }
@@ -183,7 +183,7 @@ public class UImanger : MonoBehaviour
     //碰到氧气的UI Tips
     void RedtipsShow()
     {
-        if (CCL.leftorrightfactor == 1)
+        if (carControl.leftorrightfactor == 1)
         {
             redtips.alpha = 0;
         }
@@ -265,9 +265,9 @@ public class UImanger : MonoBehaviour
     /// </summary>
     void SpeedValuePoint()
     {
-        float QQ = CCL.UI_speed / (CCL.maxspeed + 120);
+        float speedRatio = carControl.UI_speed / (carControl.maxspeed + 120);
 
-        pointer.transform.localEulerAngles = new Vector3(0, 0, 143 - 160 * QQ);
+        pointer.transform.localEulerAngles = new Vector3(0, 0, 143 - 160 * speedRatio);
 
     }
 

@@ -45,13 +45,13 @@ public class loadobj : MonoBehaviour
         // Instantiates objs one per frame and raises IsresetSuccess, which the Update block below
         // waits for.
         StartCoroutine(resetsence());
-        aaa();
+        logSystemLanguage();
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         UseAndroidMethod.DisplayInterstitial(0);
      
     }
-    private void aaa()
+    private void logSystemLanguage()
     {
         Debug.Log(Application.systemLanguage);
     }

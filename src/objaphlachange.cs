@@ -8,10 +8,10 @@ public class objaphlachange : MonoBehaviour {
 	private float time = 0;
 	private float alltime = 0;
 	private bool _isflash = false;
-	float interal_time;
+	float initialIntervalTime;
 
 	void Start () {
-		interal_time = _intervaltime;
+		initialIntervalTime = _intervaltime;
 	}
 	
 	void Update ()
@@ -27,14 +27,14 @@ public class objaphlachange : MonoBehaviour {
 			//闪烁效果逐渐变化
 			_intervaltime = Mathf.Lerp (_intervaltime, 0, 0.2f*Time.deltaTime);
 			//重复时间
-			float a = time % (_intervaltime * 2);
-			// Frames where a equals _intervaltime exactly match neither branch, so obj keeps its
+			float phase = time % (_intervaltime * 2);
+			// Frames where phase equals _intervaltime exactly match neither branch, so obj keeps its
 			// previous state for that frame.
-			if (a < _intervaltime)
+			if (phase < _intervaltime)
 			{
 				obj.SetActive (false);
 			}
-			if (a > _intervaltime)
+			if (phase > _intervaltime)
 			{
 				obj.SetActive (true);
 			}
@@ -46,7 +46,7 @@ public class objaphlachange : MonoBehaviour {
 				_isflash = false;
 				alltime = 0;
 				time = 0;
-				_intervaltime = interal_time;
+				_intervaltime = initialIntervalTime;
 			}
 		}
 		else
@@ -55,7 +55,7 @@ public class objaphlachange : MonoBehaviour {
 			_isflash = false;
 			alltime = 0;
 			time = 0;
-			_intervaltime = interal_time;
+			_intervaltime = initialIntervalTime;
 			obj.SetActive (true);
 		}
 	}

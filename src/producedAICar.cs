@@ -12,12 +12,12 @@ public class producedAICar : MonoBehaviour {
     /// Row count of every layout grid. Each row is one depth slot, spaced aiCarAndcarDistance apart
     /// along z.
     /// </summary>
-    private int maxx = 4; //左右出車量を一度に出す最大
+    private int rowCount = 4; //左右出車量を一度に出す最大
     /// <summary>
     /// Column count of every layout grid. Column 0 draws an X index from 3 to 7 and column 1 from 0
     /// to 2, so a grid with more columns would spawn those extra cells at index 0.
     /// </summary>
-    private int maxy = 2; //左右それぞれ2 or 3本ずつ
+    private int columnCount = 2; //左右それぞれ2 or 3本ずつ
 
     //車の間隔
     private int aiCarAndcarDistance = 70;
@@ -124,8 +124,8 @@ public class producedAICar : MonoBehaviour {
         bus_26 = new float[] { -1.3f, -2.175f, -3.05f, -5.65f, -6.525f, -7.4f,-8.05f, -8.7f };
         leftOrRightCarPositionX = new float[] { 0f, -0.7f, carWidth };
 
-        // The grid literals must stay 4 by 2 to match maxx and maxy. A smaller grid throws
-        // IndexOutOfRangeException in the loops.
+        // The grid literals must stay 4 by 2 to match rowCount and columnCount. A smaller grid
+        // throws IndexOutOfRangeException in the loops.
         leftcars = new int[,]{ {0,1},{0,1},{0,0},{0,1}};
         leftcars1 = new int[,] {{0,1},{0,0},{1,0},{0,0}};
         leftcars2 = new int[,] {{1,0},{0,0},{0,1},{1,0}};
@@ -173,9 +173,9 @@ public class producedAICar : MonoBehaviour {
             {
                 case 0:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             // A zero cell leaves that slot empty. Only nonzero cells consume
                             // random draws.
@@ -287,9 +287,9 @@ public class producedAICar : MonoBehaviour {
                     break;
                 case 1:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (leftcars1[i, j] != 0)
                             {
@@ -376,9 +376,9 @@ public class producedAICar : MonoBehaviour {
                     break;
                 case 2:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (leftcars2[i, j] != 0)
                             {
@@ -463,9 +463,9 @@ public class producedAICar : MonoBehaviour {
                     break;
                 case 3:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (leftcars3[i, j] != 0)
                             {
@@ -564,9 +564,9 @@ public class producedAICar : MonoBehaviour {
 
                 case 0:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (rightcars[i, j] != 0)
                             {
@@ -654,9 +654,9 @@ public class producedAICar : MonoBehaviour {
 
                 case 1:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (rightcars1[i, j] != 0)
                             {
@@ -740,9 +740,9 @@ public class producedAICar : MonoBehaviour {
 
                 case 2:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (rightcars2[i, j] != 0)
                             {
@@ -826,9 +826,9 @@ public class producedAICar : MonoBehaviour {
 
                 case 3:
 
-                    for (int i = 0; i < maxx; i++)
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < maxy; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
                             if (rightcars3[i, j] != 0)
                             {
@@ -978,25 +978,25 @@ public class producedAICar : MonoBehaviour {
     {
         // Tag lookups return only active objects. Destroy takes effect at the end of the frame, so
         // these objects can still be found later in the same frame.
-        GameObject[] AIcars = GameObject.FindGameObjectsWithTag("AI");
+        GameObject[] aiCars = GameObject.FindGameObjectsWithTag("AI");
         // The area markers spawned in newCars are found by these tags. A marker prefab tagged
         // differently would survive this call.
-        GameObject[] leftArearcars = GameObject.FindGameObjectsWithTag("leftArea");
-        GameObject[] rightArearcars = GameObject.FindGameObjectsWithTag("rightArea");
+        GameObject[] leftAreas = GameObject.FindGameObjectsWithTag("leftArea");
+        GameObject[] rightAreas = GameObject.FindGameObjectsWithTag("rightArea");
 
-        for (int i = 0; i < AIcars.Length; i++)
+        for (int i = 0; i < aiCars.Length; i++)
         {
-            Destroy(AIcars[i]);
+            Destroy(aiCars[i]);
         }
 
-        for (int i = 0; i < leftArearcars.Length; i++)
+        for (int i = 0; i < leftAreas.Length; i++)
         {
-            Destroy(leftArearcars[i]);
+            Destroy(leftAreas[i]);
         }
 
-        for (int i = 0; i < rightArearcars.Length; i++)
+        for (int i = 0; i < rightAreas.Length; i++)
         {
-            Destroy(rightArearcars[i]);
+            Destroy(rightAreas[i]);
         }
     }
 

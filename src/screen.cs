@@ -24,10 +24,10 @@ public class screen : MonoBehaviour
 				_screenwidth = Screen.width; 
 				currentasyscale = _screenheight / _screenwidth;
 
-				float tar = RatioHeight / RatioWidth;
+				float targetRatio = RatioHeight / RatioWidth;
 				// Design ratio over screen ratio: 800/480 ≈ 1.667, a 1920x1080 portrait screen
 				// gives 1.778, so panels narrow to 0.94.
-				asyscale = tar / currentasyscale;
+				asyscale = targetRatio / currentasyscale;
 
 		}
 	
