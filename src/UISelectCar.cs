@@ -25,8 +25,7 @@ public class UISelectCar : MonoBehaviour {
         if (heartNum < 5)
         {
             this.labelHeart[0].text = "x" + heartNum;
-            int heart = heartNum + 1;
-            this.labelHeart[1].text = "x" + heart;
+            this.labelHeart[1].text = "x" + (heartNum + 1);
         }
         
         //当生命值到达5时，变显示MAX

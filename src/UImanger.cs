@@ -189,8 +189,7 @@ public class UImanger : MonoBehaviour
         }
         else
         {
-            float time = Time.deltaTime;
-            redtips.alpha += Mathf.Lerp(0, 1, time);
+            redtips.alpha += Mathf.Lerp(0, 1, Time.deltaTime);
 
         }
     }
@@ -250,7 +249,7 @@ public class UImanger : MonoBehaviour
     private static Dictionary<string, int> bd = new Dictionary<string, int>();
     public void DangerousCAR()
     {
-        GameObject temp = GameObject.Instantiate(goldUP, goldUP.transform.position, Quaternion.identity) as GameObject;
+        GameObject temp = GameObject.Instantiate(goldUP, goldUP.transform.position, Quaternion.identity);
         temp.transform.parent = rootobj.transform;
         temp.transform.localPosition = Vector3.zero;
         temp.transform.localScale = new Vector3(1, 1, 1);

@@ -23,7 +23,7 @@ public class UseAndroidMethod
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = (AndroidJavaObject)cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("displayInterstitial", value);
         }
     }
@@ -39,7 +39,7 @@ public class UseAndroidMethod
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = (AndroidJavaObject)cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("Rate");
         }
     }
@@ -55,7 +55,7 @@ public class UseAndroidMethod
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = (AndroidJavaObject)cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("ShowAppList");
         }
     }
@@ -74,7 +74,7 @@ public class UseAndroidMethod
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = (AndroidJavaObject)cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("NineAD");
         }
     }
@@ -83,7 +83,7 @@ public class UseAndroidMethod
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = (AndroidJavaObject)cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("NineList");
         }
     }

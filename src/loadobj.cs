@@ -111,7 +111,6 @@ public class loadobj : MonoBehaviour
         // countdown advances one step per rendered frame. With a 0.02 step at 60 fps, 3 seconds
         // run out in 2.5 real seconds.
         time_quit += Time.fixedDeltaTime;
-        float temp_time = Mathf.Clamp(time_quit, 0, 3);
         PanelArr[5].gameObject.SetActive(true);
         // Counts 3 down to 0. "f0" rounds, so 2.6 shows "3". The quit button stays disabled until
         // this reaches 0.

@@ -67,7 +67,7 @@ public class powerEnger : MonoBehaviour
     {
         print("11111");
         //如果收到的贴图的Tag是左侧路段的
-        if (other.GetComponent<Collider>().tag == "leftArea")
+        if (other.tag == "leftArea")
         {
            
             #region 测试数据
@@ -76,7 +76,7 @@ public class powerEnger : MonoBehaviour
             #endregion
         }
         //如果收到的贴图的Tag是右侧路段的
-        if (other.GetComponent<Collider>().tag == "rightArea")
+        if (other.tag == "rightArea")
         {
            
             #region 测试数据
@@ -90,13 +90,13 @@ public class powerEnger : MonoBehaviour
     {
 
         // Destroying the zone on exit means each zone spawns traffic once.
-        if (other.GetComponent<Collider>().tag == "leftArea")
+        if (other.tag == "leftArea")
         {
-            Destroy(other.GetComponent<Collider>().gameObject);
+            Destroy(other.gameObject);
         }
-        if (other.GetComponent<Collider>().tag == "rightArea")
+        if (other.tag == "rightArea")
         {
-            Destroy(other.GetComponent<Collider>().gameObject);
+            Destroy(other.gameObject);
         }
     }
 }

@@ -238,43 +238,43 @@ public class producedAICar : MonoBehaviour {
                                         // Example: row 2 with player z 100 gives 140 + 100 + 280 =
                                         // 520, plus aiCarMoveDistance. The 180-degree yaw turns
                                         // left-side cars to face the player.
-                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 1://サファリヘリ
                                         // Car 1 uses its own X table, so it sits at slightly
                                         // different lateral offsets from car 0 for the same
                                         // newPos.
-                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 2://電車
                                         // Cars 2 to 7 all share the bus_26 table. Giving one of
                                         // them its own spacing means swapping the table only in
                                         // that case, on both sides.
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 3://バスユー26
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 4:
 
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     // Car 7 is reachable only while maxCarCount is 8, or when a
                                     // special roll forces it.
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                 }
@@ -338,33 +338,33 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 4:
 
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                 }
@@ -426,33 +426,33 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 4:
 
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                 }
                             }
@@ -513,33 +513,33 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 4:
 
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 180, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 180, 0)));
                                         break;
                                 }
 
@@ -616,32 +616,32 @@ public class producedAICar : MonoBehaviour {
                                         // The X value is negated, which mirrors the left-side
                                         // table to the positive side. Rotation 0 makes these cars
                                         // face away from the left-side ones.
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(- smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(- smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                 }
@@ -703,32 +703,32 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                 }
@@ -789,32 +789,32 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 5: 
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                 }
@@ -875,32 +875,32 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, (float)(i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance)), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
                                         break;
 
                                 }
