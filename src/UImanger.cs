@@ -252,7 +252,7 @@ public class UImanger : MonoBehaviour
         GameObject temp = GameObject.Instantiate(goldUP, goldUP.transform.position, Quaternion.identity);
         temp.transform.parent = rootobj.transform;
         temp.transform.localPosition = Vector3.zero;
-        temp.transform.localScale = new Vector3(1, 1, 1);
+        temp.transform.localScale = Vector3.one;
     }
     public void Nomoney()
     {

@@ -124,7 +124,7 @@ public class loadobj : MonoBehaviour
         }
         else
         {
-            UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color = new Color(1, 1, 1, 1);
+            UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color = Color.white;
             UImanger.myuimanger._num.text = null;
             UImanger.myuimanger.quitButton.GetComponent<BoxCollider>().enabled = true;
         }
@@ -398,7 +398,7 @@ public class loadobj : MonoBehaviour
         UImanger._isDisplayInterstitial = false;
 
         producedAICar.getInstance().endingSpecialTime();
-        cars[i].GetComponent<CarControl>()._Carbody.localPosition = new Vector3(0, 0, 0);
+        cars[i].GetComponent<CarControl>()._Carbody.localPosition = Vector3.zero;
         cars[i].GetComponent<CarControl>().Resettime();
         cars[i].GetComponent<CarControl>().isboth = false;
         cars[i].GetComponent<CarControl>().Mylife = 1;

@@ -122,7 +122,7 @@ public class producedAICar : MonoBehaviour {
         bigCarPositionX = new float[]{ -2f, -2.175f, -2.35f, -6.35f, -6.525f, -6.7f,-7.35f, -8f };
         smallTruckPositionX = new float[] { -1.7f, -2.175f, -2.65f, -6.05f, -6.525f, -7f,-7.65f, -8.3f };
         bus_26 = new float[] { -1.3f, -2.175f, -3.05f, -5.65f, -6.525f, -7.4f,-8.05f, -8.7f };
-        leftOrRightCarPositionX = new float[] { 0f, -0.7f, carWidth };
+        leftOrRightCarPositionX = new float[] { 0f, -carWidth, carWidth };
 
         // The grid literals must stay 4 by 2 to match rowCount and columnCount. A smaller grid
         // throws IndexOutOfRangeException in the loops.
@@ -155,7 +155,7 @@ public class producedAICar : MonoBehaviour {
         {
             // The right marker uses rotation 0 and the left uses -180, matching the facing of the
             // cars on each side.
-            Instantiate(areaLeftRight[1], new Vector3(0f, 1f, player.transform.position.z + 385), Quaternion.Euler(0, 0, 0));
+            Instantiate(areaLeftRight[1], new Vector3(0f, 1f, player.transform.position.z + 385), Quaternion.identity);
         }
 
         int newArea;
@@ -616,32 +616,32 @@ public class producedAICar : MonoBehaviour {
                                         // The X value is negated, which mirrors the left-side
                                         // table to the positive side. Rotation 0 makes these cars
                                         // face away from the left-side ones.
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(- smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(- smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                 }
@@ -703,32 +703,32 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                 }
@@ -789,32 +789,32 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 5: 
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                 }
@@ -875,32 +875,32 @@ public class producedAICar : MonoBehaviour {
                                 switch (newCar)
                                 {
                                     case 0: //バス　学校
-                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bigCarPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 1:
-                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-smallTruckPositionX[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 2:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 3:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 4:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 5:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                     case 6:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
                                     case 7:
-                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.Euler(new Vector3(0, 0, 0)));
+                                        Instantiate(AIcars[newCar], new Vector3(-bus_26[newPos], 0f, i * aiCarAndcarDistance + player.transform.position.z + cameraDistance + carLength + aiCarMoveDistance), Quaternion.identity);
                                         break;
 
                                 }

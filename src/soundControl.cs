@@ -63,7 +63,7 @@ public class soundControl : MonoBehaviour
 /// </summary>
 	public void playSystemSpeedUpSound()
 	{
-		PlayAudioClip(systemSpeedup, new Vector3(0, 0, 0), 1f);
+		PlayAudioClip(systemSpeedup, Vector3.zero, 1f);
 	}
 
 /// <summary>
@@ -71,7 +71,7 @@ public class soundControl : MonoBehaviour
 /// </summary>
 	public void playCarHurtSound()
 	{
-		PlayAudioClip(carHurt, new Vector3(0, 0, 0), 1f);
+		PlayAudioClip(carHurt, Vector3.zero, 1f);
 	}
 
 /// <summary>
@@ -79,7 +79,7 @@ public class soundControl : MonoBehaviour
 /// </summary>
 	public void playGetOilSound()
 	{
-		PlayAudioClip(getOil, new Vector3(0, 0, 0), 1f); 
+		PlayAudioClip(getOil, Vector3.zero, 1f); 
 	}
 
 	/// <summary>
