@@ -90,9 +90,3 @@ namespace UnityEngine
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
     }
 }
-
-namespace UnityEngine.UI
-{
-    // The game imports this namespace; none of its types are used.
-    internal static class Namespace { }
-}
